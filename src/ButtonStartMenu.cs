@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ButtonStartMenu : MonoBehaviour {
+
+		void OnMouseDown() {
+		
+		// The scene "startmenu" must be in the build's scene list.
+		Application.LoadLevel("startmenu");
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker subtype of Spell with no behaviour of its own.
+/// </summary>
+public class PlayerSpell : Spell {
+}
