@@ -45,6 +45,7 @@ public class ObjectElement : Element {
 	public void OnMouseUp() {
 		Debug.Log("doing on MouseUP");
 		if(Inventory.Instance.isOpen && isActive) {
+			Inventory.Instance.showUpUnequipButton();
 		}
 	}
 }
