@@ -189,7 +189,9 @@ public static class Levels
 		Bespellable bush = bespellable("burnablebush", -31, -8);
 		bush.burnForSeconds = 3;
 		bush.gameObject.AddComponent<ParticleEmitter>().emit = false;
-		bespellable("freezablepond", -39, -8).freezeForSeconds = 3;
+		Bespellable pond = bespellable("freezablepond", -39, -8);
+		pond.freezeForSeconds = 3;
+		pond.gameObject.AddComponent<Animator>();
 
 		// The dog that fetches the stick home.
 		GameObject dog = obj("dog", -47, 0, -8);
