@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine (not Unity's code): Animator and AnimatorStateInfo.
-// The animator keeps its parameters and layer weights; it plays no clips.
+// The animator keeps its parameters; it plays no clips.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -16,7 +16,6 @@ namespace UnityEngine
 
 		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 		Dictionary<string, float> floats = new Dictionary<string, float>();
-		Dictionary<int, float> layerWeights = new Dictionary<int, float>();
 
 		public void SetBool(string name, bool value) { bools[name] = value; }
 		public bool GetBool(string name)
@@ -32,12 +31,7 @@ namespace UnityEngine
 			return floats.TryGetValue(name, out value) ? value : 0f;
 		}
 
-		public void SetLayerWeight(int layerIndex, float weight) { layerWeights[layerIndex] = Mathf.Clamp01(weight); }
-		public float GetLayerWeight(int layerIndex)
-		{
-			float weight;
-			return layerWeights.TryGetValue(layerIndex, out weight) ? weight : (layerIndex == 0 ? 1f : 0f);
-		}
+		public void SetLayerWeight(int layerIndex, float weight) { }
 
 		// No clips play, so every layer is in no state (hash 0) and never in a transition.
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }

@@ -11,18 +11,13 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return gameObjectField; } }
 		public Transform transform { get { return gameObjectField.transform; } }
-		public override string name { get { return gameObjectField.name; } set { gameObjectField.name = value; } }
+		public override string name { get { return gameObjectField.name; } }
 		public string tag { get { return gameObjectField.tag; } set { gameObjectField.tag = value; } }
 
 		public T GetComponent<T>() { return gameObjectField.GetComponent<T>(); }
-		public Component GetComponent(System.Type type) { return gameObjectField.GetComponent(type); }
-
-		public void SendMessage(string methodName) { gameObjectField.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObjectField.SendMessage(methodName, value); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 	}

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -24,7 +23,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return transformField; } }
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return activeSelfField; } }
 		public bool activeInHierarchy
@@ -62,8 +60,7 @@ namespace UnityEngine
 		public Component AddComponent(System.Type type)
 		{
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (System.Type t in new System.Type[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (t != null && GetComponent(t) == null) AddComponent(t);
+				if (r.m_Type0 != null && GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Component c = AddComponentRaw(type);
 			foreach (System.Reflection.FieldInfo f in type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
 				if (f.FieldType == typeof(string) && !f.IsInitOnly && f.GetValue(c) == null) f.SetValue(c, "");
@@ -112,12 +109,9 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, false); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, true); }
-
-		void SendMessage(string methodName, object value, bool hasValue)
+		public void SendMessage(string methodName)
 		{
-			if (!isLive || !Host.SendToObject(this, methodName, value, hasValue))
+			if (!isLive || !Host.SendToObject(this, methodName, null, false))
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 

@@ -14,15 +14,10 @@ namespace UnityEngine
 		Vector3 target;
 		Vector3 currentVelocity;
 
-		public bool hasPath { get { return hasDestination; } }
 		public bool pathPending { get { return false; } }
 		public Vector3 velocity { get { return currentVelocity; } }
 
-		public Vector3 destination
-		{
-			get { return target; }
-			set { SetDestination(value); }
-		}
+		public Vector3 destination { get { return target; } }
 
 		// The horizontal distance to the destination; 0 with no path.
 		public float remainingDistance

@@ -21,8 +21,8 @@ namespace UnityEngine
 	{
 		Vector3 originField, directionField;
 		public Ray(Vector3 origin, Vector3 direction) { originField = origin; directionField = direction.normalized; }
-		public Vector3 origin { get { return originField; } set { originField = value; } }
-		public Vector3 direction { get { return directionField; } set { directionField = value.normalized; } }
+		public Vector3 origin { get { return originField; } }
+		public Vector3 direction { get { return directionField; } }
 		public Vector3 GetPoint(float distance) { return originField + directionField * distance; }
 	}
 
@@ -31,7 +31,6 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 	}
 
 	public static class Physics
@@ -67,7 +66,6 @@ namespace UnityEngine
 					hit = true;
 					hitInfo.collider = c;
 					hitInfo.point = ray.GetPoint(t);
-					hitInfo.distance = t;
 				}
 			}
 			return hit;

@@ -14,24 +14,16 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		public Shader shader;
-
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 			name = "";
 		}
 	}
 
 	public class Texture2D : Object
 	{
-		public int width;
-		public int height;
-
 		public Texture2D(int width, int height)
 		{
-			this.width = width;
-			this.height = height;
 			name = "";
 		}
 
@@ -69,13 +61,9 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		public Vector3[] positions = new Vector3[0];
-		public Color startColor = Color.white;
-		public Color endColor = Color.white;
-		public float startWidth = 1f;
-		public float endWidth = 1f;
 
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
-		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+		public void SetColors(Color start, Color end) { }
+		public void SetWidth(float start, float end) { }
 		public void SetVertexCount(int count) { System.Array.Resize(ref positions, count); }
 		public void SetPosition(int index, Vector3 position) { positions[index] = position; }
 	}

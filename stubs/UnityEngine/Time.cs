@@ -11,7 +11,6 @@ namespace UnityEngine
 		internal static double clock;
 		static float scale = 1f;
 
-		public static float time { get { return (float)clock; } }
 		public static float deltaTime { get; internal set; }
 		public static float timeScale
 		{

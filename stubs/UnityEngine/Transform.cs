@@ -43,8 +43,7 @@ namespace UnityEngine
 		public Vector3 eulerAngles { get { return rotationField.eulerAngles; } set { rotationField = Quaternion.Euler(value); } }
 		public Vector3 localScale { get { return scale; } set { scale = value; } }
 
-		public Vector3 forward { get { return rotationField * Vector3.forward; } set { rotationField = Quaternion.LookRotation(value); } }
-		public Vector3 up { get { return rotationField * Vector3.up; } }
+		public Vector3 forward { get { return rotationField * Vector3.forward; } }
 
 		public void LookAt(Transform target) { LookAt(target.position); }
 		public void LookAt(Vector3 worldPosition)
@@ -53,7 +52,6 @@ namespace UnityEngine
 			if (d.sqrMagnitude > 1e-10f) rotationField = Quaternion.LookRotation(d);
 		}
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo)
 		{
 			position += relativeTo == Space.Self ? rotationField * translation : translation;

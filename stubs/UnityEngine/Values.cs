@@ -31,9 +31,7 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -52,7 +50,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public struct Quaternion
@@ -79,8 +76,7 @@ namespace UnityEngine
 		}
 
 		// The rotation that faces along forward (up is kept as near to upwards as it can be).
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		public static Quaternion LookRotation(Vector3 forward)
 		{
 			if (forward.sqrMagnitude < 1e-10f) return identity;
 			Vector3 f = forward.normalized;
@@ -110,7 +106,6 @@ namespace UnityEngine
 				}
 				return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 			}
-			set { this = Euler(value); }
 		}
 		static float Wrap(float a) { a %= 360f; if (a < 0f) a += 360f; return a >= 360f ? 0f : a + 0f; }
 
@@ -128,14 +123,12 @@ namespace UnityEngine
 			Vector3 t = Vector3.Cross(u, v) * 2f;
 			return v + t * q.w + Vector3.Cross(u, t);
 		}
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ", " + w + ")"; }
 	}
 
 	public struct Color
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; this.a = 1f; }
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 		public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
@@ -143,11 +136,6 @@ namespace UnityEngine
 		public static Color yellow { get { return new Color(1f, 0.92156863f, 0.015686275f, 1f); } }
 		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-		public static bool operator ==(Color x, Color y) { return x.r == y.r && x.g == y.g && x.b == y.b && x.a == y.a; }
-		public static bool operator !=(Color x, Color y) { return !(x == y); }
-		public override bool Equals(object o) { return o is Color && this == (Color)o; }
-		public override int GetHashCode() { return r.GetHashCode() ^ g.GetHashCode() ^ b.GetHashCode() ^ a.GetHashCode(); }
-		public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
 	}
 
 	// An axis-aligned box.
@@ -173,30 +161,21 @@ namespace UnityEngine
 		public const float Rad2Deg = 180f / PI;
 		public static float Ceil(float f) { return (float)System.Math.Ceiling(f); }
 		public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
-		public static float Atan(float f) { return (float)System.Math.Atan(f); }
 		public static float Atan2(float y, float x) { return (float)System.Math.Atan2(y, x); }
 		public static float Sin(float f) { return (float)System.Math.Sin(f); }
-		public static float Abs(float f) { return System.Math.Abs(f); }
-		public static int Abs(int i) { return System.Math.Abs(i); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : (v > max ? max : v); }
-		public static int Clamp(int v, int min, int max) { return v < min ? min : (v > max ? max : v); }
 		public static float Clamp01(float v) { return Clamp(v, 0f, 1f); }
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
 	public static class Random
 	{
 		static System.Random rng = new System.Random(0);
-		static int currentSeed;
 
 		public static int seed
 		{
-			get { return currentSeed; }
-			set { currentSeed = value; rng = new System.Random(value); }
+			set { rng = new System.Random(value); }
 		}
 		// max excluded.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
