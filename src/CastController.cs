@@ -136,9 +136,13 @@ public class CastController : MonoBehaviour {
     public void cleanUpSpell() {
         currentSpell.Clear();
         for (int i = 0; i < elements.Count; i++) {
+			if(!elements[i].elementHasObjectSlot || elements[i].GetComponent<ObjectElement>().itemInSlot != null) {
+				elements[i].activateElement();
+			}
 			elements[i].changeSymbolStateDepending();
         }
 		spellCraftingStarted = false;
+		spellReady = false;
 		print("deletedSpell");
     }
 
@@ -348,8 +352,8 @@ public class CastController : MonoBehaviour {
 					}
 				}
 				else {
-					// No copy is made here, so this is the prefab's own cached dictionary and is
-					// shared with every other cast of this special spell.
+					// No copy is made here, so this is the prefab's own cached dictionary; the
+					// spell gets its own copy below.
 					spellEffects = currentSpellTargetEffects[0].GetComponent<SpellEffect>().getSpellEffect();
 					if(currentSpellTargetEffects[0].GetComponent<SpellEffect>().getAdditionalSpellEffect() != null) {
 						additionalSpellEffect = currentSpellTargetEffects[0].GetComponent<SpellEffect>().getAdditionalSpellEffect();
@@ -373,7 +377,7 @@ public class CastController : MonoBehaviour {
 				activeSpell = spell.GetComponent<Spell>();
 				activeSpell.additionalSpellEffect = additionalSpellEffect;
 
-				activeSpell.spellEffects = spellEffects;
+				activeSpell.spellEffects = new Dictionary<string, float>(spellEffects);
 				// An area cast targets the marker's SpellTarget object, while targetCharacter
 				// remains the object actually hit.
 				if(spellTarget != null) {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Hit points of a character, between 0 and maxHP. At 0 the character dies once: an enemy leaves
-/// the controllers and is destroyed, the player is blocked and the death menu shows.
+/// the controllers and is hidden, the player is blocked and the death menu shows.
 /// </summary>
 public class HealthManager : MonoBehaviour {
 
@@ -43,7 +43,7 @@ public class HealthManager : MonoBehaviour {
 			if(CheckIfEnemiesDead.Instance != null) {
 				CheckIfEnemiesDead.Instance.removeEnemy(enemy);
 			}
-			Destroy(gameObject);
+			gameObject.SetActive(false);
 		}
 		else if(GetComponent<Player>() != null) {
 			character.animator.SetBool("isDead", true);

@@ -45,6 +45,55 @@ public class SpellTests
 	}
 
 	[Fact]
+	public void aCancelledChainLeavesTheRunesUsableAndNoSpellReady()
+	{
+		Play.island();
+		CastController cast = CastController.Instance;
+
+		// Five runes deactivate every rune; the bin cancels the chain and frees them.
+		hold("fire", "ice", "air", "heal", "fire", "destroyspell");
+		Play.release();
+		Play.chain("ice", "air");
+		Assert.True(cast.spellReady);
+		Assert.Equal(2, cast.currentSpell.Count);
+
+		// A chain cancelled while a spell is ready: the next release walks.
+		hold("ice", "destroyspell");
+		Play.release();
+		Assert.False(cast.spellReady);
+		Play.click(5, 5);
+		Assert.Equal(new Vector3(5, 0, 5), Player.Instance.GetComponent<NavMeshAgent>().destination);
+	}
+
+	[Fact]
+	public void spellsInFlightLandAfterTheNextCastAndAtAnEnemyThatDied()
+	{
+		Play.island();
+		Enemy enemy = Play.find("enemy").GetComponent<Enemy>();
+		enemy.critRisk = 0;
+
+		Play.chain("fire");
+		Spell fire = castAt(enemy.gameObject);
+		Play.chain("ice");
+		castAt(Play.find("pushablestone"));
+		land(fire);
+		Assert.True(fire == null);
+		Assert.True(enemy.healthManager.HP < 60);
+
+		// The first spell kills it; the second still reaches it and goes.
+		enemy.healthManager.HP = 10;
+		Play.chain("fire");
+		fire = castAt(enemy.gameObject);
+		Play.chain("air");
+		Spell air = castAt(enemy.gameObject);
+		land(fire);
+		land(air);
+		Assert.True(enemy.isDead);
+		Assert.Null(Play.find("enemy"));
+		Assert.True(air == null);
+	}
+
+	[Fact]
 	public void aSpellCastAtAnEnemyFliesThereAndHurtsIt()
 	{
 		Play.island();
@@ -161,8 +210,7 @@ public class SpellTests
 	{
 		Play.island();
 		Play.chain("fire", "ice", "air");
-		// Copied: the next chain clears the dictionary the flying spell holds.
-		Dictionary<string, float> enemy = new Dictionary<string, float>(castAt(Play.find("enemy")).spellEffects);
+		Dictionary<string, float> enemy = castAt(Play.find("enemy")).spellEffects;
 		Play.chain("fire", "ice", "air");
 		Dictionary<string, float> area = castAt(20, 0).spellEffects;
 
