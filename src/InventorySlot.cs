@@ -38,8 +38,8 @@ public class InventorySlot : Button {
 	
 	private void setSlotActive()
 	{
-		slotActive = true;
 		inventory.changeActiveSlot(this);
+		slotActive = true;
 		spriteAnim.Play("inventoryslot_active");
 	}
 	public void setSlotInactive()

@@ -94,6 +94,10 @@ public class InventoryTests
 		Assert.Equal(0, crystal.inventorySlot);
 		Assert.False(rune.isActive);
 		Assert.False(UnequipButton.Instance.gameObject.activeSelf);
+		// Put back into its slot, it is equipped again by two presses.
+		Play.click(slot(0).gameObject);
+		Play.click(slot(0).gameObject);
+		Assert.Same(crystal, rune.itemInSlot);
 
 		Interface.Instance.spellCircle.gameObject.SetActive(false);
 		Play.click(button);
