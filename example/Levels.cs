@@ -30,9 +30,8 @@ public static class Levels
 		changer.glowIsOn = true;
 		loading.SetActive(false);
 		keep.AddComponent<CameraFading>();
-		keep.AddComponent<AudioSource>();
-		keep.AddComponent<MusicManager>();
 
+		music();
 		dialogue();
 		GameObject villager = obj("menuvillager", 0, 0, 6);
 		villager.AddComponent<TalkyVillager>();
@@ -71,6 +70,7 @@ public static class Levels
 		box("ground", 0, -0.5f, 0, 200, 1, 200);
 		camera("maincamera", 0, 0).tag = "MainCamera";
 		obj("settimescale", 0, 0, 0).AddComponent<SetTimeScaleToOne>();
+		music();
 		dialogue();
 		obj("gamesaver", 0, 0, 0).AddComponent<GameSaver>();
 
@@ -296,6 +296,14 @@ public static class Levels
 			go.AddComponent<MobileBloom>();
 		}
 		return go;
+	}
+
+	// Each level's own music, played from its start.
+	static void music()
+	{
+		GameObject music = obj("music", 0, 0, 0);
+		music.AddComponent<AudioSource>();
+		music.AddComponent<MusicManager>();
 	}
 
 	static void dialogue()

@@ -45,6 +45,8 @@ public class LevelTests
 		Assert.True(shown("DontDestroy") && shown("playerchar") && shown("fire"));
 		Assert.False(shown("menuvillager") || shown("intro") || shown("credits") || shown("start_from_menu"));
 		Assert.True((Object.FindObjectOfType(typeof(MobileBloom)) as MobileBloom).enabled);
+		music = MusicManager.Instance.audio;
+		Assert.True(music.isPlaying && music.volume > 0);
 		Host.Step(0.8f);
 		Assert.NotNull(fade());
 		Host.Step(0.3f);
