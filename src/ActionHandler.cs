@@ -120,7 +120,7 @@ public class ActionHandler : MonoBehaviour {
 	
 	public void pickUpObject(GameObject objToPickUp) {
 		// The carried object follows this character until releaseObj removes the component.
-		FollowSomething follow = ObjToFetch.AddComponent<FollowSomething>();
+		FollowSomething follow = objToPickUp.AddComponent<FollowSomething>();
 		
 		follow.objectToFollow = gameObject;
 		
@@ -252,10 +252,10 @@ public class ActionHandler : MonoBehaviour {
 	public void hasBeenLooted() {
 		Debug.LogWarning("has been looted feedback has arrived!");
 		// Blocks further looting and fetching. doAfterLooting is a component type name added by
-		// string.
+		// string; an empty one adds nothing.
 		hasAlreadyBeenLooted = true;
 		itemToLoot = null;
-		if (doAfterLooting != null) {
+		if (doAfterLooting != string.Empty) {
 			gameObject.AddComponent(doAfterLooting);
 		}
 	}

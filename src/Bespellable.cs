@@ -159,8 +159,9 @@ public class Bespellable : MonoBehaviour {
 		isFrozen = false;
 		
 		for (int i = 0; i < affectedObjects.Count; i ++) {
-			// Once burnt, thawing restores the burnt material instead of the default one.
-			if (wasBurnt) {
+			// Once burnt, thawing restores the burnt material, when one is set, instead of the
+			// default one.
+			if (wasBurnt && burntMaterial.Count > 0) {
 				if (affectedObjects[i].GetComponent<MeshRenderer>() != null || affectedObjects[i].GetComponent<SkinnedMeshRenderer>() != null) {
 					
 					if (burntMaterial.Count <= i) {

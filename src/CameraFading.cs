@@ -80,7 +80,7 @@ public class CameraFading : MonoBehaviour {
 	public void showInterface() {
 		iTween.CameraFadeDestroy();
 		
-		Debug.Log("finished fading back in, showing interface... " + Interface.Instance.gameObject);
+		Debug.Log("finished fading back in, showing interface... " + Interface.Instance);
 		
 		// Level index 1 keeps the player blocked, and index 0 keeps the interface camera hidden.
 		if (ThirdPersonController.Instance != null && Application.loadedLevel != 1) {

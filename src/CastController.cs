@@ -70,6 +70,7 @@ public class CastController : MonoBehaviour {
 				}
 			}
 			currentSpell.Clear ();
+			itemToDestroyAfterSpellcast = null;
 			if(spellEffects!=null) {
 				spellEffects.Clear();
 			}
@@ -104,8 +105,8 @@ public class CastController : MonoBehaviour {
 					if(currentSpell.Count>2) {
 						lineRenderer.SetPosition(currentSpell.Count-1, currentSpell[currentSpell.Count-1].hook.transform.position);
 					}
-					// Remembered so createSpell can consume the item after the cast. It is never
-					// reset here, so it stays set until the slot item is consumed.
+					// Remembered so createSpell can consume the item after the cast; a new chain
+					// forgets it.
 					if(itemInSlot.isSpellConsumed) {
 						itemToDestroyAfterSpellcast = itemInSlot;
 					}

@@ -295,7 +295,9 @@ public class Character : MonoBehaviour {
 				effectSoundIce.Play();
 			}
 		}
-		// Zero seconds leaves the character frozen until unfreeze is called elsewhere.
+		// Zero seconds leaves the character frozen until unfreeze is called elsewhere. An unfreeze
+		// still pending from an earlier freeze is dropped.
+		CancelInvoke("unfreeze");
 		if(seconds!=0){
 			Invoke ("unfreeze", seconds);
         }		

@@ -146,15 +146,19 @@ public class Inventory : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Requires currentlyActiveInventorySlot to be set and undoes what addInventoryItem changed:
-	/// slot, layer, parent, size, collider and glimmer.
+	/// Undoes what addInventoryItem changed: slot, layer, parent, size, collider and glimmer. The
+	/// selected slot is deselected, and emptied only when it holds this item.
 	/// </summary>
 	public void dropItem(Item parItem)
 	{
 		DropButton.Instance.hideIt();
-		currentlyActiveInventorySlot.itemInSlot = null;
-		currentlyActiveInventorySlot.setSlotInactive();
-		currentlyActiveInventorySlot = null;
+		if (currentlyActiveInventorySlot!=null) {
+			if (currentlyActiveInventorySlot.itemInSlot==parItem) {
+				currentlyActiveInventorySlot.itemInSlot = null;
+			}
+			currentlyActiveInventorySlot.setSlotInactive();
+			currentlyActiveInventorySlot = null;
+		}
 		parItem.gameObject.layer = 0;
 		parItem.transform.parent = null;
 		parItem.resizeToStartSize();
@@ -196,13 +200,11 @@ public class Inventory : MonoBehaviour
 		
 		// The item must carry a SpellEffect, since it is used without a null check.
 		SpellEffect itemSpell = item.GetComponent<SpellEffect>();
-		// A null additional effect on the item leaves the previously copied one in place.
-		if (itemSpell.additionalSpellEffect!=null) {
-			elementObjectPlayerSpell.additionalSpellEffect = itemSpell.additionalSpellEffect;
-			elementObjectEnemySpell.additionalSpellEffect  = itemSpell.additionalSpellEffect;
-			elementObjectAreaSpell.additionalSpellEffect   = itemSpell.additionalSpellEffect;
-			elementObjectPuzzleSpell.additionalSpellEffect = itemSpell.additionalSpellEffect;
-		}
+		// A null additional effect on the item replaces the previously copied one too.
+		elementObjectPlayerSpell.additionalSpellEffect = itemSpell.additionalSpellEffect;
+		elementObjectEnemySpell.additionalSpellEffect  = itemSpell.additionalSpellEffect;
+		elementObjectAreaSpell.additionalSpellEffect   = itemSpell.additionalSpellEffect;
+		elementObjectPuzzleSpell.additionalSpellEffect = itemSpell.additionalSpellEffect;
 		//für player
 		elementObjectPlayerSpell.ignite = itemSpell.ignite;
 		elementObjectPlayerSpell.freezeChance = itemSpell.freezeChance;
@@ -278,9 +280,8 @@ public class Inventory : MonoBehaviour
 		print("set active item("+currentlyActiveItem+") in selected slot");
 		
 		print("index of slot: "+inventorySlots.IndexOf(inventorySlot));
-		// Moves the item already in the slot to the slot's position before that slot is given
-		// currentlyActiveItem.
-		inventorySlot.itemInSlot.gameObject.transform.position = inventorySlot.gameObject.transform.position;
+		// Moves currentlyActiveItem to the slot's position before the slot is given it.
+		currentlyActiveItem.gameObject.transform.position = inventorySlot.gameObject.transform.position;
 		inventorySlot.itemInSlot = currentlyActiveItem;
 		
 		currentlyActiveItem = null;
@@ -311,6 +312,7 @@ public class Inventory : MonoBehaviour
 	public void unequipItemInObjSlot(Item itemToPutInInventorySlot)
 	{
 		elementObject.itemInSlot = null; //remove item in elementslot
+		itemObjectElementSlot = null;
 		elementObject.isActive = false;
 		// Clears the cast state so a newly set element can be used at once without pressing its
 		// slot button again.

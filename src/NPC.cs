@@ -60,6 +60,8 @@ public class NPC : Character {
 		}
 
 	public void assignNewPatrolPoints(List<PatrolPoint> newPatrolPoints){
+		patrolPoints.Clear();
+		currentPatrolPointInList = -1;
 		patrolPoints.AddRange(newPatrolPoints);
 	}
 		
@@ -83,7 +85,9 @@ public class NPC : Character {
 		
 		protected IEnumerator gotoNextPatrolPoint()
 	{
-		yield return new WaitForSeconds (patrolPoints [currentPatrolPointInList].giveTimeToWaitHere ());
+		// Before the first patrol point, as when patrol is switched on at runtime, the wait for the
+		// first point applies.
+		yield return new WaitForSeconds (currentPatrolPointInList < 0 ? Random.Range(waitForFirstPatrolPointMin,waitForFirstPatrolPointMax) : patrolPoints [currentPatrolPointInList].giveTimeToWaitHere ());
 
 		moveTo (patrolPoints [pickNextPatrolPoint ()].pos);
 		isWaitingForNextPP = false;

@@ -22,9 +22,9 @@ public class TalkyVillager : MonoBehaviour {
 	public virtual void sayIt(string textToSay){
 		Dialogue.Instance.showDialogueText(textToSay, this.gameObject, false, false);
 
+		isReady = false;
 		readyInSeconds = timeUntilReadyAgain;
-		// Counts down once a second; the repeating invoke is never cancelled, so the count goes
-		// below zero.
+		// Counts down once a second until setReady cancels it at zero.
 		this.InvokeRepeating("setReady",0,1f);
 	}
 
@@ -32,6 +32,7 @@ public class TalkyVillager : MonoBehaviour {
 		readyInSeconds = readyInSeconds-1;
 		if(readyInSeconds == 0){
 			isReady = true;
+			CancelInvoke("setReady");
 		}
 	}
 	

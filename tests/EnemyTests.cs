@@ -38,6 +38,37 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void patrolSwitchedOnAtRuntimeWaitsThenGoesToTheFirstPoint()
+	{
+		Play.island();
+		GameObject copy = (GameObject)Object.Instantiate(levelEnemy().gameObject, new Vector3(60, 0, 0), Quaternion.identity);
+		Enemy enemy = copy.GetComponent<Enemy>();
+		enemy.isOnPatrol = false;
+		copy.GetComponent<NavMeshAgent>().ResetPath();
+		Host.Step(1);
+		Assert.Equal(new Vector3(60, 0, 0), copy.transform.position);
+		enemy.isPatroling = true;
+		Host.Step(10.5f);
+		Vector3 first = Play.find("patrolpoint1").transform.position;
+		Assert.True(Vector3.Distance(first, copy.transform.position) < Vector3.Distance(first, new Vector3(60, 0, 0)) - 1);
+	}
+
+	[Fact]
+	public void aFreezeAfterBurningIsNotEndedByTheEarlierThaw()
+	{
+		Play.island();
+		Enemy enemy = levelEnemy();
+		enemy.freeze(2);
+		Host.Step(1);
+		enemy.burn();
+		enemy.freeze(2);
+		Host.Step(1.5f);
+		Assert.True(enemy.frozen);
+		Host.Step(1);
+		Assert.False(enemy.frozen);
+	}
+
+	[Fact]
 	public void enemyChasesAttacksHurtsThePlayerAndIsFrozenByAReflectCharge()
 	{
 		Play.island();

@@ -28,16 +28,6 @@ public class InventoryTests
 		return go.GetComponent<Item>();
 	}
 
-	// Runs the action and gives what the game logged meanwhile.
-	static string log(System.Action action)
-	{
-		System.IO.TextWriter old = System.Console.Out;
-		System.IO.StringWriter w = new System.IO.StringWriter();
-		System.Console.SetOut(w);
-		try { action(); } finally { System.Console.SetOut(old); }
-		return w.ToString();
-	}
-
 	static void inWorld(Item it, Vector3 at)
 	{
 		Assert.Equal(0, it.gameObject.layer);
@@ -76,9 +66,12 @@ public class InventoryTests
 		Assert.Null(slot(1).itemInSlot);
 		Assert.False(DropButton.Instance.gameObject.activeSelf);
 
+		SpellEffect extra = feather.GetComponent<SpellEffect>();
+		crystal.GetComponent<SpellEffect>().additionalSpellEffect = extra;
 		Play.click(slot(0).gameObject);
 		Play.click(slot(0).gameObject);
 		Assert.Same(crystal, rune.itemInSlot);
+		Assert.Same(extra, inv.elementObjectEnemySpell.additionalSpellEffect);
 		Assert.True(rune.isActive);
 		Assert.Equal("crystal", rune.elementIdentifier);
 		Assert.Null(slot(0).itemInSlot);
@@ -94,10 +87,12 @@ public class InventoryTests
 		Assert.Equal(0, crystal.inventorySlot);
 		Assert.False(rune.isActive);
 		Assert.False(UnequipButton.Instance.gameObject.activeSelf);
-		// Put back into its slot, it is equipped again by two presses.
+		// Put back into its slot, it is equipped again by two presses; now without an additional effect.
+		crystal.GetComponent<SpellEffect>().additionalSpellEffect = null;
 		Play.click(slot(0).gameObject);
 		Play.click(slot(0).gameObject);
 		Assert.Same(crystal, rune.itemInSlot);
+		Assert.Null(inv.elementObjectEnemySpell.additionalSpellEffect);
 
 		Interface.Instance.spellCircle.gameObject.SetActive(false);
 		Play.click(button);
@@ -124,15 +119,16 @@ public class InventoryTests
 
 		Vector3 where = extra.transform.position;
 		bool added = true;
-		string said = log(() => added = inv.addInventoryItem(extra));
+		string said = Play.log(() => added = inv.addInventoryItem(extra));
 		Assert.False(added);
 		Assert.Contains("playerchar: I can't carry more stuff!", said);
 		inWorld(extra, where);
 
 		Play.click(CastController.Instance.objectElement.gameObject);
-		said = log(() => Play.click(UnequipButton.Instance.gameObject));
+		said = Play.log(() => Play.click(UnequipButton.Instance.gameObject));
 		Assert.Contains("I can't carry more stuff!", said);
 		inWorld(crystal, Player.Instance.transform.position);
+		Assert.Same(more[0], slot(0).itemInSlot);
 		Assert.False(CastController.Instance.objectElement.isActive);
 	}
 
@@ -187,7 +183,7 @@ public class InventoryTests
 		inv.currentlyActiveItem = crystal;
 		inv.setActiveItemInSlot(slot(0));
 		Assert.Same(crystal, slot(0).itemInSlot);
-		Assert.Equal(slot(0).transform.position, feather.transform.position);
+		Assert.Equal(slot(0).transform.position, crystal.transform.position);
 		Assert.Null(inv.currentlyActiveItem);
 
 		Host.Pointer(-5, -60, true);

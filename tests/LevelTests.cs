@@ -54,6 +54,17 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void aFadeBackIntoALevelWithoutTheHUDEnds()
+	{
+		Play.menu();
+		// As at a fresh start, before any level with the HUD.
+		Interface.Instance = null;
+		string said = Play.log(() => { SceneChanger.Instance.changeScene("startmenu"); Host.Step(5); });
+		Assert.Contains("finished fading back in", said);
+		Assert.Null(fade());
+	}
+
+	[Fact]
 	public void walkingIntoTheSceneChangeTriggerLoadsItsLevel()
 	{
 		Play.island();
@@ -115,6 +126,7 @@ public class LevelTests
 		TalkyVillager villager = speaker.GetComponent<TalkyVillager>();
 
 		villager.sayIt("Nice weather today.");
+		Assert.False(villager.isReady);
 		Assert.Equal(5, villager.readyInSeconds);
 		Host.Step(0.1f);
 		GameObject box = Play.find("dialoguebox");
@@ -124,7 +136,10 @@ public class LevelTests
 		Assert.Equal(2, villager.readyInSeconds);
 		Host.Step(2f);
 		Assert.Equal(0, villager.readyInSeconds);
+		Assert.True(villager.isReady);
 		Assert.False(box.activeSelf);
+		Host.Step(2f);
+		Assert.Equal(0, villager.readyInSeconds);
 	}
 
 	[Fact]

@@ -26,6 +26,16 @@ public static class Play
 		Host.Step(1.5f);
 	}
 
+	// Runs the action and gives what the game logged meanwhile.
+	public static string log(System.Action action)
+	{
+		System.IO.TextWriter old = System.Console.Out;
+		System.IO.StringWriter w = new System.IO.StringWriter();
+		System.Console.SetOut(w);
+		try { action(); } finally { System.Console.SetOut(old); }
+		return w.ToString();
+	}
+
 	public static GameObject find(string name)
 	{
 		return GameObject.Find(name);

@@ -174,6 +174,11 @@ public class SpellTests
 		ObjectElement rune = CastController.Instance.objectElement;
 		Inventory.Instance.addInventoryItem(crystal);
 		Inventory.Instance.putItemInObjectElementSlot(crystal);
+		// A chain started anew without the rune leaves the item.
+		Play.chain("objectrune");
+		Play.chain("fire");
+		castAt(20, 0);
+		Assert.Same(crystal, rune.itemInSlot);
 
 		Play.chain("objectrune", "fire");
 		Assert.Equal(new Element[] { rune, Play.find("fire").GetComponent<Element>() }, CastController.Instance.currentSpell);
