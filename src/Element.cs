@@ -28,7 +28,7 @@ public class Element : MonoBehaviour {
 	public AudioSource activationSound;
 
 	private float soundFadeTime = 1.0f;
-	private float soundfadeTimes = 5.0f;
+	private float soundFadeSteps = 5.0f;
 
 	private float audioStartVolume;
 	private float fadedTime;
@@ -159,23 +159,23 @@ public class Element : MonoBehaviour {
 	/// fade takes about one second.
 	/// </summary>
 	private IEnumerator waitForFadeIn() {
-		yield return new WaitForSeconds(soundFadeTime/soundfadeTimes);
+		yield return new WaitForSeconds(soundFadeTime/soundFadeSteps);
 		fadeIn();
 	}
 	private IEnumerator waitForFadeOut() {
-		yield return new WaitForSeconds(soundFadeTime/soundfadeTimes);
+		yield return new WaitForSeconds(soundFadeTime/soundFadeSteps);
 		fadeOut();
 	}
 	private void fadeIn() {
 		if(audio.volume < audioStartVolume) {
-			audio.volume +=audioStartVolume /5.0f;
+			audio.volume +=audioStartVolume /soundFadeSteps;
 			StartCoroutine("waitForFadeIn");
 		}
 	}
 	private void fadeOut() {
 		if(audio.volume > 0.0f) {
 			// The volume may step below zero and clamp there; the next step then stops the source.
-			audio.volume -=audioStartVolume /5.0f;
+			audio.volume -=audioStartVolume /soundFadeSteps;
 			StartCoroutine("waitForFadeOut");
 		}
 		else {

@@ -18,7 +18,7 @@ public class Responsive : MonoBehaviour {
 			// Sum of squares times 6: full stick on one axis gives 6, full diagonal gives 12.
 			float speed = (h*h+v*v)*6;
 			// Atan2(h, v) measures from the vertical axis: h=1, v=0 gives 90 degrees.
-			float direction = Mathf.Atan2(h, v) * 180.0f/3.14159f; // -180 - 180
+			float direction = Mathf.Atan2(h, v) * Mathf.Rad2Deg; // -180 - 180
 		}
 	}
 }
