@@ -391,14 +391,14 @@ public class CastController : MonoBehaviour {
 				}
 
 				if(foundSpecialSpell == null) {
-					ParticleAnimator paniator = spell.GetComponent<ParticleAnimator>();
-					Color[] colors = paniator.colorAnimation;
+					ParticleAnimator particleAnimator = spell.GetComponent<ParticleAnimator>();
+					Color[] colors = particleAnimator.colorAnimation;
 					// Each chained element sets one colour slot, so the particle animator needs at
 					// least as many colour entries as there are chain elements, up to 5.
 					for(int i = 0 ; i < currentSpell.Count ; i++) {
 						colors[i] = currentSpell[i].elementColor;
 					}
-					paniator.colorAnimation = colors;
+					particleAnimator.colorAnimation = colors;
 					activeSpell.modifiedColors = colors;
 					activeSpell.spellCode = spellCode;
 				}

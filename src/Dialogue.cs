@@ -23,7 +23,7 @@ public class Dialogue : MonoBehaviour {
 	/// <summary>
 	/// A newer line replaces the shown one and restarts the timer.
 	/// </summary>
-	public void showDialogueText(string text, GameObject speaker, bool flagA, bool flagB) {
+	public void showDialogueText(string text, GameObject speaker, bool spokenByPlayer, bool flagB) {
 		Debug.Log(speaker.name + ": " + text);
 		shownText = text;
 		dialogueBox.transform.position = speaker.transform.position + Vector3.up * heightAboveSpeaker;

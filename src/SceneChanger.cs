@@ -23,7 +23,7 @@ public class SceneChanger : MonoBehaviour {
         if (Player.Instance != null)
         {
 
-            (Player.Instance.GetComponent<NavMeshAgent>()).enabled = false;
+            Player.Instance.GetComponent<NavMeshAgent>().enabled = false;
         }
 
 
@@ -40,7 +40,7 @@ public class SceneChanger : MonoBehaviour {
         if (Player.Instance != null)
         {
 
-            (Player.Instance.GetComponent<NavMeshAgent>()).enabled = true;
+            Player.Instance.GetComponent<NavMeshAgent>().enabled = true;
         }
 
         if (loadingText != null)
