@@ -3,11 +3,6 @@ using Xunit;
 
 public class WorldTests
 {
-	static GameObject o(string name)
-	{
-		return Play.find(name);
-	}
-
 	static string mat(GameObject go)
 	{
 		return go.renderer.material.name;
@@ -16,7 +11,7 @@ public class WorldTests
 	static void cast(string target, params string[] runes)
 	{
 		Play.chain(runes);
-		Play.click(o(target));
+		Play.click(Play.find(target));
 		for(int i = 0; i < 80 && Object.FindObjectOfType(typeof(Spell)) != null; i++) {
 			Host.Step(0.1f);
 		}
@@ -31,18 +26,18 @@ public class WorldTests
 	public void spellsPushBurnAndFreezeBespellableObjects()
 	{
 		Play.island();
-		o("ice").GetComponent<SpellContainer>().EnemySpell.GetComponent<SpellEffect>().multiplyRate = 1;
+		Play.find("ice").GetComponent<SpellContainer>().EnemySpell.GetComponent<SpellEffect>().multiplyRate = 1;
 		TutorialManager.Instance.showMessage("lootthebird", 0);
-		GameObject stone = o("pushablestone"), bush = o("burnablebush"), pond = o("freezablepond");
-		Vector3 pushedTo = stone.transform.position + (stone.transform.position - o("playerchar").transform.position).normalized * 3;
+		GameObject stone = Play.find("pushablestone"), bush = Play.find("burnablebush"), pond = Play.find("freezablepond");
+		Vector3 pushedTo = stone.transform.position + (stone.transform.position - Play.find("playerchar").transform.position).normalized * 3;
 
 		cast("pushablestone", "air");
 		cast("burnablebush", "fire");
 		near(pushedTo, stone.transform.position);
-		Assert.NotNull(o("secretrune"));
+		Assert.NotNull(Play.find("secretrune"));
 		Assert.True(Dialogue.Instance.dialogueBox.activeSelf);
-		near(o("playerchar").transform.position + Vector3.up * 2, Dialogue.Instance.dialogueBox.transform.position);
-		Assert.Null(o("lootthebird"));
+		near(Play.find("playerchar").transform.position + Vector3.up * 2, Dialogue.Instance.dialogueBox.transform.position);
+		Assert.Null(Play.find("lootthebird"));
 		Assert.True(bush.particleEmitter.emit);
 		Assert.Equal("plain", mat(bush));
 
@@ -61,7 +56,7 @@ public class WorldTests
 	public void matchingSpellsRunThePuzzlesActions()
 	{
 		Play.island();
-		GameObject burn = o("burnpuzzle"), down = o("movedownpuzzle");
+		GameObject burn = Play.find("burnpuzzle"), down = Play.find("movedownpuzzle");
 		OffMeshLink link = burn.GetComponent<OffMeshLink>();
 
 		cast("freezepuzzle", "ice");
@@ -71,25 +66,25 @@ public class WorldTests
 		cast("burnpuzzle", "fire");
 
 		Assert.True(burn.particleEmitter.emit);
-		Assert.Equal("frozen", mat(o("freezepuzzle")));
-		Assert.Equal(new Vector3(2, 2, 2), o("growpuzzle").transform.localScale);
-		Assert.Equal(RigidbodyConstraints.FreezeAll, o("bird").rigidbody.constraints);
-		Assert.NotNull(o("lootthebird"));
+		Assert.Equal("frozen", mat(Play.find("freezepuzzle")));
+		Assert.Equal(new Vector3(2, 2, 2), Play.find("growpuzzle").transform.localScale);
+		Assert.Equal(RigidbodyConstraints.FreezeAll, Play.find("bird").rigidbody.constraints);
+		Assert.NotNull(Play.find("lootthebird"));
 		near(new Vector3(-39, -2, 8), down.transform.position);
 		Host.Step(1.2f);
 
-		Assert.Null(o("burnpuzzle"));
+		Assert.Null(Play.find("burnpuzzle"));
 		Assert.True(link.activated);
-		Assert.NotNull(o("pathisfree"));
-		Assert.Equal("frozen", mat(o("freezepuzzle")));
+		Assert.NotNull(Play.find("pathisfree"));
+		Assert.Equal("frozen", mat(Play.find("freezepuzzle")));
 	}
 
 	[Fact]
 	public void aLootedBirdThawsAndFliesOff()
 	{
 		Play.island();
-		GameObject bird = o("bird");
-		Item feather = o("feather").GetComponent<Item>();
+		GameObject bird = Play.find("bird");
+		Item feather = Play.find("feather").GetComponent<Item>();
 		cast("bird", "air");
 		Host.Step(3);
 
@@ -104,17 +99,17 @@ public class WorldTests
 		Assert.True(bird.GetComponent<Animator>().GetBool("isFlying"));
 		Assert.Equal(1, bird.GetComponent<Animator>().speed);
 		Host.Step(1);
-		Assert.NotNull(o("openinventory"));
+		Assert.NotNull(Play.find("openinventory"));
 		Assert.True(bird.transform.position.y > 3);
 		Host.Step(3);
-		Assert.Null(o("bird"));
+		Assert.Null(Play.find("bird"));
 	}
 
 	[Fact]
 	public void theDogFetchesTheStickHome()
 	{
 		Play.island();
-		GameObject dog = o("dog"), stick = o("stick"), home = o("doghome");
+		GameObject dog = Play.find("dog"), stick = Play.find("stick"), home = Play.find("doghome");
 
 		dog.GetComponent<ActionHandler>().goAndFetch(stick.transform, stick, home.transform);
 		Host.Step(4);
@@ -131,14 +126,14 @@ public class WorldTests
 	public void theGroundWalksThePlayerButAButtonDoesNot()
 	{
 		Play.island();
-		GameObject player = o("playerchar");
+		GameObject player = Play.find("playerchar");
 
 		Play.click(5, -5);
 		Host.Step(2);
 		near(new Vector3(5, 0, -5), player.transform.position);
-		near(new Vector3(5, 0.1f, -5), o("playermarker").transform.position);
+		near(new Vector3(5, 0.1f, -5), Play.find("playermarker").transform.position);
 
-		Play.click(o("inventorybutton"));
+		Play.click(Play.find("inventorybutton"));
 		Host.Step(2);
 		Assert.True(Inventory.Instance.isOpen);
 		near(new Vector3(5, 0, -5), player.transform.position);
@@ -148,7 +143,7 @@ public class WorldTests
 	public void burningAndFreezingOneObjectUndoEachOther()
 	{
 		Play.island();
-		GameObject bush = o("burnablebush");
+		GameObject bush = Play.find("burnablebush");
 		Bespellable b = bush.GetComponent<Bespellable>();
 
 		b.freeze(2);
@@ -171,10 +166,10 @@ public class WorldTests
 	public void shortMaterialListsReuseTheirFirstMaterial()
 	{
 		Play.island();
-		Bespellable pond = o("freezablepond").GetComponent<Bespellable>();
-		GameObject stick = o("stick");
+		Bespellable pond = Play.find("freezablepond").GetComponent<Bespellable>();
+		GameObject stick = Play.find("stick");
 		pond.affectedObjects.Add(stick);
-		pond.affectedObjects.Add(o("doghome"));
+		pond.affectedObjects.Add(Play.find("doghome"));
 
 		pond.freeze(0);
 		Assert.Equal("frozen", mat(stick));
@@ -190,10 +185,10 @@ public class WorldTests
 	public void aPuzzleIgnoresOtherCodesAndAreaSpellsUnlessAreaActivated()
 	{
 		Play.island();
-		GameObject burn = o("burnpuzzle"), freeze = o("freezepuzzle");
+		GameObject burn = Play.find("burnpuzzle"), freeze = Play.find("freezepuzzle");
 		cast("burnpuzzle", "ice");
 		Host.Step(2);
-		Assert.NotNull(o("burnpuzzle"));
+		Assert.NotNull(Play.find("burnpuzzle"));
 		Assert.False(burn.particleEmitter.emit);
 
 		Play.chain("ice");
@@ -211,17 +206,17 @@ public class WorldTests
 	public void aPuzzleIsLootedOnlyOnceAndOnlyOnceSolved()
 	{
 		Play.island();
-		Item crystal = o("crystal").GetComponent<Item>();
+		Item crystal = Play.find("crystal").GetComponent<Item>();
 		InventorySlot first = Inventory.Instance.inventorySlots[0], second = Inventory.Instance.inventorySlots[1];
-		Play.click(o("growpuzzle"));
+		Play.click(Play.find("growpuzzle"));
 		Host.Step(6);
 		Assert.Null(first.itemInSlot);
 
 		cast("growpuzzle", "heal");
-		Play.click(o("growpuzzle"));
+		Play.click(Play.find("growpuzzle"));
 		Host.Step(1);
 		Assert.Same(crystal, first.itemInSlot);
-		Play.click(o("growpuzzle"));
+		Play.click(Play.find("growpuzzle"));
 		Host.Step(1);
 		Assert.Null(second.itemInSlot);
 	}
